@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class BikeController : MonoBehaviour 
+{
+	private Animation bike;
+    public GameObject effect;
+    public GameObject effect1;
+    public static BikeController bikeControllerObject;
+    private int tempCounter = 0;
+    private bool tempBool = false;
+
+	// Use this for initialization
+	void Start () 
+    {
+		bike = GetComponent<Animation> ();
+		bike.Play ("move");
+        bikeControllerObject = this;
+
+	}
+	
+	// Update is called once per frame
+	void Update () 
+    {
+        tempCounter++;
+        // Every 5 frames, the visible effect renderer swaps, so each effect shows for 5 frames in
+        // turn.
+        if (tempCounter % 5 == 0)
+        {
+            tempBool = tempBool ? false : true;
+        }
+        if (tempBool == true)
+        {
+            effect.transform.renderer.enabled = true;
+            effect1.transform.renderer.enabled = false;
+        }
+        else
+        {
+            effect.transform.renderer.enabled = false;
+            effect1.transform.renderer.enabled = true;
+        }
+		// Restarts the move loop whenever it stops.
+		if(!bike.animation.IsPlaying("move"))
+		{
+			bike.Play("move");
+		}
+	}
+}

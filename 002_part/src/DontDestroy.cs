@@ -1,0 +1,7 @@
+using UnityEngine;
+public class DontDestroy : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+		DontDestroyOnLoad(this);
+	}
+}

@@ -1,0 +1,134 @@
+using UnityEngine;
+
+public class MainMenuButtonsManager : MonoBehaviour {
+
+	public static MainMenuButtonsManager mainMennuButtonMangerObject;
+	public GameObject scoreBoard;
+	TweenRotation tweenRotation;
+	public GameObject StoreObject,AboutObject,SoundObject,MeObject,QuitObject,tutOffObject,tutOnObject;
+	public admofiUIController admofi;
+	public GameObject disclaimerPrefeb;
+	public int totalButtons = 6;
+	
+	// Use this for initialization
+	void Start () {
+		tweenRotation = scoreBoard.GetComponent<TweenRotation> ();
+		// Tutorial is on when the saved flag is 1, or when "SetPlayerPrefs" was never written
+		// (GetInt returns 0 for a missing key), so a first launch always starts with the tutorial.
+		GameScript.isTutorialOn = ((PlayerPrefs.GetInt ("Tutorial") == 1) || PlayerPrefs.GetInt ("SetPlayerPrefs") == 0)? true : false;
+		callEveryFirstTime ();
+		// This log reads the field as assigned in the inspector, before the lookup below replaces
+		// it; a null inspector reference would throw here.
+		Debug.Log ("is splashh ads1====="+admofi.issplashAdReadyAd());
+		admofi = GameObject.Find ("AdmofiAndroidManager").GetComponent<admofiUIController> ();
+		admofi.showSplashAd ();
+		UIManagerScript.twinPositionToOutOFScreen (gameObject);
+	}
+
+	public void callEveryFirstTime () {
+		// Seeds at most one ad network key per call, the first one still at zero, so six keys need
+		// six calls to all be seeded.
+		if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[0]) == 0)
+		{
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[0], 7);
+		}
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[1]) == 0)
+		{
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[1], 8);
+		}
+		
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[2]) == 0)
+		{
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[2], 3);
+		}
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[3]) == 0)
+		{
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[3], 10);
+		}
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[4]) == 0)
+		{
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[4], 10);
+		}
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[5]) == 0)
+		{
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[5], 9);
+		}
+
+		// Only the toggle state that is not current gets hidden; the other object is left as the
+		// scene has it.
+		if (GameScript.isTutorialOn) {
+			tutOffObject.SetActiveRecursively(false);
+		}else {
+			tutOnObject.SetActiveRecursively(false);
+		}
+		// Reset then disable keeps the scoreboard from spinning until tap-to-play enables the
+		// tween again.
+		tweenRotation.Reset ();
+		tweenRotation.enabled = false;
+		mainMennuButtonMangerObject = this;
+		// After a restart the menu is moved off screen and the scoreboard is pre-rotated by -90
+		// degrees to match the in-game pose.
+		if (PlayerController.wasRestarted) {
+			UIManagerScript.twinPositionToOutOFScreen(mainMennuButtonMangerObject.gameObject);
+			tweenRotation.gameObject.transform.Rotate(0, 0, -90);
+		}
+	}
+
+	public void aboutButtonClicked () {
+		UIManagerScript.twinPositionToOutOFScreen (gameObject);
+		UIManagerScript.twinPositionToCenterOFScreen (UIManagerScript.uiManagerScript.aboutPrefab);
+	}
+
+	public void meButtonClicked () {
+		UIManagerScript.twinPositionToOutOFScreen (gameObject);
+		UIManagerScript.twinPositionToCenterOFScreen (UIManagerScript.uiManagerScript.meScreenPrefab);
+	}
+
+	public void quitButtonClicked () {
+		UIManagerScript.twinPositionToOutOFScreen (gameObject);
+		UIManagerScript.twinPositionToCenterOFScreen (UIManagerScript.uiManagerScript.exitScreenPrefab);
+	}
+
+	public void settingsButtonClicked () {
+
+	}
+
+	public void storeButtonClicked () {
+		UIManagerScript.twinPositionToOutOFScreen (gameObject);
+		UIManagerScript.twinPositionToCenterOFScreen (UIManagerScript.uiManagerScript.storeScreenPrefab);
+	}
+
+	public void tapToPlayButtonClicked () {
+		// -1 marks that no menu page is showing while the game runs.
+		UIManagerScript.currentPage = -1;
+		admofi.enablebannerAds ();
+		GameScript.gameStarted = true;
+		tweenRotation.enabled = true;
+		PlayerController.startGame = true;
+		UIManagerScript.twinPositionToOutOFScreen (gameObject);
+		if (SoundManager.soundManager.state == true) {
+			CameraScript.audioSource.Play();
+			CameraScript.audioSource.volume = 0.5f;
+			SoundManager.soundManager.playIngameSounds();
+		}
+	}
+
+	public void scoreBoardRotationFinished () {
+
+	}
+
+	public void tutOffclicked () {
+		tutOffObject.SetActiveRecursively (false);
+		tutOnObject.SetActiveRecursively (true);
+		GameScript.isTutorialOn = true;
+		// Both toggles set this flag so the game rebuilds its paths for the new tutorial state.
+		GameScript.callReplacePathsForTutorial = true;
+	}
+
+	public void tutOnClicked () {
+		tutOffObject.SetActiveRecursively (true);
+		tutOnObject.SetActiveRecursively (false);
+		GameScript.isTutorialOn = false;
+		GameScript.callReplacePathsForTutorial = true;
+	}
+}

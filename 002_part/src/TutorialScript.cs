@@ -1,0 +1,70 @@
+using UnityEngine;
+
+/// <summary>
+/// Tutorial overlay. It hides itself after lastForSec seconds once it is playing.
+/// </summary>
+public class TutorialScript : MonoBehaviour {
+
+	public GameObject rotationalObject;
+	TweenRotation tweenRotation;
+	public int lastForSec;
+	
+	
+	float startTime;
+	float msElapsed;
+	
+	bool startPlaying=false;
+	
+	Vector3 tutorialPos;
+	Vector3 outOfScreenPos;
+	
+	public static TutorialScript tutorialScript;
+	
+	// Use this for initialization
+	void Start () {
+		
+		tutorialScript = this;
+		tutorialPos = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z);
+		// Hidden by moving it two screen heights up instead of deactivating it.
+		outOfScreenPos = new Vector3(transform.localPosition.x, transform.localPosition.y+Screen.height*2, transform.localPosition.z);
+		
+		tweenRotation = rotationalObject.GetComponent<TweenRotation>();
+		tweenRotation.enabled = false;
+		transform.localPosition = outOfScreenPos;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// startPlaying is never set to true here, so the timeout check only runs if something else
+		// enables it.
+		if(startPlaying){
+			msElapsed = (Time.time - startTime);
+			if(msElapsed > lastForSec){
+				stopTutorial();
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Restarts the timeout from the current time.
+	/// </summary>
+	public void resetTimer(){
+		startTime = Time.time;
+		msElapsed = 0.0f;
+	}
+	
+	
+	public void startTutorial(){
+	
+	}
+	
+	public void stopTutorial(){
+		//reset its position
+		transform.localPosition = outOfScreenPos;
+		tweenRotation.enabled = false;
+		startPlaying = false;
+		
+		// The event is also posted when the tutorial stops on its own timeout.
+		DMOEventPost.Instance.PostGameActions("tutorial", "click on stop  tutorial", "","","");
+	}
+}
