@@ -53,7 +53,8 @@ public class javafunctioncall : MonoBehaviour {
 	/// Static, so every instance shares one table, and it lasts until the process ends, not the
 	/// scene.
 	/// </summary>
-	public static Hashtable AD_MAPPING = new Hashtable();
+	public static Hashtable AD_MAPPING = new Hashtable{ {ADMOB, AD_TYPE_BANNER_ADMOB}, {ADMOB_DFP_BANNER, AD_TYPE_BANNER_ADMOB}, {ADMOB_SIMPLE, AD_TYPE_BANNER_ADMOB}, {ADMOB_BANNER, AD_TYPE_BANNER_ADMOB},
+		{INMOBI_BANNER, AD_TYPE_BANNER_INMOBI}, {INMOBI_FULL, AD_TYPE_FULL_INMOBI}, {ADMOB_FULL, AD_TYPE_FULL_ADMOB}, {FLURRY_FULL, AD_TYPE_FULL_FLURRY} };
 
 	string[] array = new string[2]; 
 

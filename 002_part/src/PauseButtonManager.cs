@@ -14,7 +14,7 @@ public class PauseButtonManager : MonoBehaviour {
 	void Update () {
 		// GetKey is true on every frame the key is held, so resume runs each frame while Escape
 		// stays down.
-		if(pauseEnabled && Input.GetKey(KeyCode.Escape))
+		if(GuiButtonManager.pauseEnabled && Input.GetKey(KeyCode.Escape))
 		{
 			resumeButtonClicked();
 		}

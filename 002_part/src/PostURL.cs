@@ -52,7 +52,7 @@ public class PostURL : MonoBehaviour
 		submitButtonScript = submitButton.GetComponent<UIImageButton>();
 		retryButtonScript = menuButton.GetComponent<UIImageButton>();
 		
-		okButtonScript = submitButton.GetComponent<UIImageButton>();
+		okButtonScript = okButton.GetComponent<UIImageButton>();
 		cancelButtonScript = cancelButton.GetComponent<UIImageButton>();
 		
 		identityVector = new Vector3( 0, 0, 0 );

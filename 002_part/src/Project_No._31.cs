@@ -162,11 +162,13 @@ public class PlayerController : MonoBehaviour {
 	public static bool boostActivated = false;
 	public static float boostDistance = 800;
 	public static float positionWhenBoostActivated = 0;
+	public static float timeSinceBoostActivated = 0;
 	
 	public static bool bikeActivated = false; 
 	public static bool bike = false;
 	public static float bikeDistance = 800;
 	public static float positionWhenBikeActivated = 0;
+	public static float timeSinceBikeActivated = 0;
 	
 	public static bool resetInput = false;
 	

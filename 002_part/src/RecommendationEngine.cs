@@ -49,7 +49,9 @@ public class RecommendationEngine : MonoBehaviour
 	
 	}		
 	
+	const string URL_PROMOTION = "http://adconfig.example/ads/getPromotion.php?g_id=5&p_id=4&last_ad=";
 	public void fetchAd(){
+		StartCoroutine(WaitForRequest_leadreboard(new WWW(URL_PROMOTION + lastAd)));
 	}
 	
 	IEnumerator WaitForRequest_leadreboard(WWW www)

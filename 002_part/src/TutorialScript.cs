@@ -35,8 +35,7 @@ public class TutorialScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// startPlaying is never set to true here, so the timeout check only runs if something else
-		// enables it.
+		// startTutorial sets startPlaying, and the overlay hides itself lastForSec seconds later.
 		if(startPlaying){
 			msElapsed = (Time.time - startTime);
 			if(msElapsed > lastForSec){
@@ -55,7 +54,10 @@ public class TutorialScript : MonoBehaviour {
 	
 	
 	public void startTutorial(){
-	
+		transform.localPosition = tutorialPos;
+		tweenRotation.enabled = true;
+		startPlaying = true;
+		resetTimer();
 	}
 	
 	public void stopTutorial(){
