@@ -91,13 +91,11 @@ public class ResultScreenManager : MonoBehaviour {
 		
 		Score_Enemy_Hit_Label.text = ""+GameScript.currentEnemiesHit;
 		
-		// Score is the running score plus 10 per coin, 1000 per enemy hit and 10000 per diamond.
-		// Diamonds are counted twice, so each diamond adds 20000 in total. Example: 500 running, 3
-		// coins and 1 diamond gives 500 + 30 + 20000 = 20530.
+		// Score is the running score plus 10 per coin, 1000 per enemy hit and 10000 per diamond,
+		// as PostURL posts it. Example: 500 running, 3 coins and 1 diamond gives 500 + 30 + 10000 = 10530.
 		int currentRunningScore = GameScript.currentRunningScore + GameScript.currentCoinsCollected*10 + 
 										GameScript.currentDiamondsCollected*10000 + 
 										GameScript.currentEnemiesHit*1000;
-		currentRunningScore += (GameScript.currentDiamondsCollected * 10000);		
 
 		if(GameScript.highestRunningScore < currentRunningScore){
 			GameScript.highestRunningScore = currentRunningScore;

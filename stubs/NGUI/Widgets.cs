@@ -11,6 +11,12 @@ public class UIInput : MonoBehaviour
 {
 	// The label that shows (and holds) the typed text.
 	public UILabel label;
+
+	// The typed text, as NGUI delivers it from the keyboard.
+	void OnInput(string text)
+	{
+		label.text = text;
+	}
 }
 
 // Its enabled flag decides whether the button answers taps; nothing else is modelled.
@@ -22,6 +28,12 @@ public class UISlider : MonoBehaviour
 {
 	float mValue = 1f;
 	public float sliderValue { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+
+	// Where a drag leaves the thumb, as a fraction of the bar.
+	void OnSliderValue(string value)
+	{
+		sliderValue = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+	}
 }
 
 public class UIPanel : MonoBehaviour
