@@ -82,7 +82,7 @@ public class CopterController : MonoBehaviour	{
 				restrictedEnemy2.lane = PlayerController.Lane.Right;
 				break;
 			}
-			System.Console.WriteLine("DBG copter drop "+restrictedEnemy1.lane+" "+restrictedEnemy2.lane+" at "+transform.position.z+" y "+transform.position.y); restrictedEnemy1.state = AttackingEnemyAI.AttackingEnemyState.Fall;
+			restrictedEnemy1.state = AttackingEnemyAI.AttackingEnemyState.Fall;
 			restrictedEnemy2.state = AttackingEnemyAI.AttackingEnemyState.Fall;
 			addEnemies = false;
 		} else if(!addEnemies) {

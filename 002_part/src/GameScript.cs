@@ -237,7 +237,7 @@ public class GameScript : MonoBehaviour {
 			return;
 		}
 
-		piece.transform.position = EndOf(path[path.Count - 1]); System.Console.WriteLine("DBG move "+piece.name+" to "+piece.transform.position.z);
+		piece.transform.position = EndOf(path[path.Count - 1]);
 		Deactivate(piece);
 		path.Add(piece);
 
@@ -256,7 +256,7 @@ public class GameScript : MonoBehaviour {
 			{
 				GameObject powerUp = inactive[Random.Range(0, inactive.Count)];
 				powerUp.transform.position = powerUpPoint.transform.position;
-				powerUp.SetActiveRecursively(true); System.Console.WriteLine("DBG pu "+powerUp.name+" at "+powerUp.transform.position.z+" runner "+PlayerController.playerZ);
+				powerUp.SetActiveRecursively(true);
 			}
 		}
 	}

@@ -87,6 +87,8 @@ public class GuiButtonManager : MonoBehaviour {
 		if(count > 0 && !PlayerController.hidePowerButtons)
 		{
 			PlayerPrefs.SetInt("PowerMaskCnt", count - 1);
+			// The mask doubles the speed, as the old pause screen's mask button did; DestroyMask halves it again.
+			GameScript.speedFactor *= 2.0f;
 			PlayerController.boost = true;
 			javafunctioncall.Set_Flurry_Event(javafunctioncall.POWER_MASK_USE);
 			maskButton.SetActiveRecursively(count - 1 > 0);
