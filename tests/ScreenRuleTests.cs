@@ -42,7 +42,9 @@ public class ScreenRules
 		saveMe.saveMeButtonClicked();
 		Assert.True(saveMe.insufficentbalance.enabled);
 		Assert.False(PlayerController.revive);
+		// The run's coins are in the total already (credited when the screen opened): the total drops by the full cost.
 		GameScript.totalCoins = 1600;
+		GameScript.currentCoinsCollected = 100;
 		saveMe.saveMeButtonClicked();
 		Assert.True(PlayerController.revive);
 		Assert.Equal((1100, "1000"), (PlayerPrefs.GetInt("Coins"), saveMe.SaveMeCostLable.text));

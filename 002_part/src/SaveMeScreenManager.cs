@@ -169,9 +169,8 @@ public class SaveMeScreenManager : MonoBehaviour {
 			}
 			else
 			{
-			 	int saveCost =  saveMeCost - GameScript.currentCoinsCollected;
 				GameScript.currentCoinsCollected = 0;
-				GameScript.totalCoins -= saveCost;	
+				GameScript.totalCoins -= saveMeCost;	
 			}
 			
 			//continue the game
