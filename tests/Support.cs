@@ -76,6 +76,7 @@ public sealed class Game
 		return null;
 	}
 
-	/// <summary>The lines of the last `status` printed before the given text, or of the last one.</summary>
+	/// <summary>What the last `status` printed, and what each one printed, in order.</summary>
 	public string LastStatus => Output.Substring(Output.LastIndexOf("> status"));
+	public string[] Statuses => Output.Split("> status").Skip(1).Select(s => s.Substring(0, s.IndexOf("run:") + 1) + s.Substring(s.IndexOf("run:") + 1).Split('\n')[0]).ToArray();
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Reads a swipe (mouse button down, then up, as touches arrive) and raises the matching touch
 /// flag of PlayerController. A swipe counts once it is longer than a share of the screen's width
-/// (sideways) or height (up and down): 30% at Sensitivity 0, 5% at Sensitivity 1.
+/// (sideways) or height (up and down): 55% at Sensitivity 0, 30% at 0.5, 5% at Sensitivity 1.
 /// </summary>
 public class UserInput : MonoBehaviour {
 
@@ -24,7 +24,7 @@ public class UserInput : MonoBehaviour {
 		{
 			swiping = false;
 			Vector3 swipe = Input.mousePosition - swipeStart;
-			float share = 0.05f + 0.25f * (1 - Sensitivity);
+			float share = 0.05f + 0.5f * (1 - Sensitivity);
 
 			if(Mathf.Abs(swipe.x) > Mathf.Abs(swipe.y))
 			{
