@@ -104,6 +104,11 @@ public class MenuJobs
 		Assert.Equal(new[] { "2", null, "200" }, new[] { "GliderLevel", "MagnetLevel", "Coins" }.Select(g.Pref));
 		Assert.Contains("Insufficient balance", g.LastStatus);
 		Assert.Contains("GliderCost: 1500", g.LastStatus);
+		// A magnet at level 2 lasts 4000 units of the run instead of 2000.
+		string[] level0 = new Game("SetPlayerPrefs=1\nTutorial=0").Run(RunJobs.LongRun).Split("> status");
+		string[] level2 = new Game("SetPlayerPrefs=1\nTutorial=0\nMagnetLevel=2").Run(RunJobs.LongRun).Split("> status");
+		Assert.Contains("at (0, 0, 5289) running\n", level0[16]);
+		Assert.Contains("at (0, 0, 5289) running magnet", level2[16]);
 	}
 
 	[Fact]
@@ -134,6 +139,10 @@ public class MenuJobs
 	public void J27_fps_counter_shows_and_the_car_drives()
 	{
 		string o = new Game().Run("frames 60;status");
-		Assert.Matches(@"FPS: \d+", o);
+		Assert.Matches(@"FPS: \d+ fps", o);
+		// The car set at z 1860 in the right lane drives towards the runner, who meets it well before.
+		var g = new Game("SetPlayerPrefs=1\nTutorial=0");
+		g.Run(RunJobs.Start + "frames 397;key Left;frames 45;key Right;frames 153;key Right;frames 60;status");
+		Assert.Contains("VehicleHit lane Right at (10.6, 0, 1746) dead", g.LastStatus);
 	}
 }

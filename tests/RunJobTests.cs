@@ -4,7 +4,7 @@ using Xunit;
 public class RunJobs
 {
 	const string Seed = "SetPlayerPrefs=1\nTutorial=0\nSoundState=1\nAD_VALUE_IN_GAME=3";
-	const string Start = "frames 90;click Disclaimer cancelDisclaimerButtonClicked;click MainMenu tapToPlayButtonClicked;";
+	internal const string Start = "frames 90;click Disclaimer cancelDisclaimerButtonClicked;click MainMenu tapToPlayButtonClicked;";
 	// The runner meets the bus that reaches into the centre lane at z 1080; the save-me screen follows, then its 5 s countdown.
 	const string ToSaveMe = Start + "frames 480;";
 	const string ToResult = ToSaveMe + "frames 160;";
@@ -151,5 +151,149 @@ public class RunJobs
 		Assert.Contains("enemies 4", g.Statuses[17]);
 		Assert.Contains("diamonds 2", g.Statuses[17]);
 		Assert.Contains("magnet", g.Statuses[7]);
+	}
+
+	[Fact]
+	public void J16_pause_resume_escape_restart_skips_the_menu_quit_and_a_tutorial_freeze_stays()
+	{
+		var g = Play(Start + "frames 260;click GuiButtons pauseButtonClicked;frames 30;status;key Escape;frames 5;status;"
+			+ "click GuiButtons pauseButtonClicked;click Pause restartButtonClicked;frames 200;status");
+		Assert.Contains("page: Pause (6)", g.Statuses[0]);
+		Assert.Contains("Run lane Center at (0, 0, 588) running paused", g.Statuses[0]);
+		Assert.DoesNotContain("paused", g.Statuses[1]);
+		Assert.True(g.Statuses[1].Contains("running") && !g.Statuses[1].Contains("588"));
+		Assert.Contains("page: Hud (3)", g.Statuses[2]);
+		Assert.Contains("Run lane Center at (0, 0, 405) running", g.Statuses[2]);
+		var quit = Play(Start + "frames 260;click GuiButtons pauseButtonClicked;click Pause quitButtonClicked;frames 5;status");
+		Assert.Contains("page: MainMenu (4), sound on\n  [MainMenu]", quit.Statuses[0]);
+		Assert.Contains("StartCutscene lane Center at (0, 0, 0)", quit.Statuses[0]);
+		var frozen = Play(Start + "frames 260;click GuiButtons pauseButtonClicked;click Pause resumeButtonClicked;frames 30;status", "SetPlayerPrefs=1\nTutorial=1");
+		Assert.Contains("at (0, 0, 498) running paused", frozen.Statuses[0]);
+	}
+
+	[Fact]
+	public void J17_save_me_revives_for_doubling_coins_or_a_video_then_counts_down_to_the_result()
+	{
+		var g = Play(ToSaveMe + "status;click SaveMe saveMeButtonClicked;frames 480;status;click SaveMe saveMeButtonClicked;status;"
+			+ "click SaveMe watchVideoButtonClicked;frames 10;status;frames 700;status", Seed + "\nCoins=600");
+		Assert.Contains("Total Coins : 609 | SaveMeCost: 500", g.Statuses[0]);
+		Assert.Contains("Total Coins : 118 | SaveMeCost: 1000", g.Statuses[1]);
+		Assert.Contains("Insufficient: Insufficient balance", g.Statuses[2]);
+		Assert.Contains("[Admofi] show rewarded video", g.Output);
+		Assert.Contains("running", g.Statuses[3]);
+		Assert.Contains("page: Result (8)", g.Statuses[4]);
+		Assert.Contains("[Admofi] show interstitial YOUR_INTERSTITIAL_AD_UNIT_ID", g.Output);
+		Assert.Contains("game_action {\"context\":\"result screen\",\"action\":\"hero dead count0\"", g.Output);
+	}
+
+	[Fact]
+	public void J18_result_shows_the_run_and_high_score_counts_lives_and_goes_to_store_restart_or_menu()
+	{
+		var g = Play(ToResult + "status;click Result storeButtonClicked;click Store cancelButtonClicked;status;click Result restartButtonClicked;frames 200;status",
+			Seed + "\nHighScore=100");
+		Assert.Contains("[Result] Distance: 71 m | Coins: 9 | Diamonds: 0 | EnemiesHit: 0 | Total: 800 | Balance: 9 | Rahul: Rahul | PopUpText: HighScore !!", g.Statuses[0]);
+		Assert.Contains("page: Result (8)", g.Statuses[1]);
+		Assert.Contains("page: Hud (3)", g.Statuses[2]);
+		// Each opening of the result screen counts a life: the run's end and the return from the store.
+		Assert.Equal(new[] { "800", "2" }, new[] { "HighScore", "LifeLostCnt" }.Select(g.Pref));
+		var menu = Play(ToResult + "click Result menuButtonClicked;frames 5;status", Seed + "\nHighScore=5000");
+		Assert.DoesNotContain("HighScore !!", menu.Output);
+		Assert.Contains("page: MainMenu (4), sound on\n  [MainMenu]", menu.Statuses[0]);
+		Assert.Contains("StartCutscene lane Center at (0, 0, 0)", menu.Statuses[0]);
+	}
+
+	// With the server the promotion page comes up on the menu first, and is skipped.
+	const string ToResultServed = "frames 90;click Disclaimer cancelDisclaimerButtonClicked;click Reco skipButtonClicked;click MainMenu tapToPlayButtonClicked;frames 640;";
+
+	[Fact]
+	public void J19_score_by_email_refuses_a_wrong_address_posts_saves_reloads_and_reports_a_connection_error()
+	{
+		using var server = new Server();
+		var g = Play(ToResultServed + "click Result submitButtonClicked;click EmailInput OnInput bad@mail;click Result okButtonClicked;status;"
+			+ "click EmailInput OnInput player@example.com;click Result okButtonClicked;frames 5;status", Seed, server);
+		Assert.Contains("EmailError: EmailID is wrong", g.Statuses[0]);
+		Assert.Contains("page: Disclaimer (15)", g.Statuses[1]);
+		Assert.Equal("player@example.com", g.Pref("Email"));
+		var proxy = new HttpClientHandler { Proxy = new System.Net.WebProxy(server.Proxy), UseProxy = true };
+		string board = new HttpClient(proxy).GetStringAsync("http://scores.example/games-score-fb/game_get_lb.php?start_limit=0&end_limit=10").Result;
+		Assert.StartsWith("1~player@example.com~800~", board);
+		var cancelled = Play(ToResultServed + "click Result submitButtonClicked;click EmailInput OnInput a@b.example;click Result cancelButtonClicked;status", Seed, server);
+		Assert.DoesNotContain("EmailError", cancelled.Statuses[0]);
+		server.Dispose();
+		var offline = Play(ToResultServed.Replace("click Reco skipButtonClicked;", "") + "click Result submitButtonClicked;"
+			+ "click EmailInput OnInput player@example.com;click Result okButtonClicked;status", Seed, server);
+		Assert.Contains("EmailError: Connection Error", offline.Statuses[0]);
+	}
+
+	// Two deaths in one session: the second result brings the house ad and the rate-us page.
+	const string SecondResult = ToResult + "click Result restartButtonClicked;frames 700;status;";
+
+	[Fact]
+	public void J20_rate_us_on_the_second_death_opens_the_store_and_returns_to_the_result()
+	{
+		var g = Play(SecondResult + "click RateUs okButtonClicked;status");
+		Assert.Contains("page: RateUs (14)", g.Statuses[0]);
+		Assert.Contains("OpenURL: market://details?id=", g.Output);
+		Assert.Contains("page: Result (8)", g.Statuses[1]);
+		var cancelled = Play(SecondResult + "click RateUs cancelButtonClicked;status");
+		Assert.DoesNotContain("OpenURL", cancelled.Output);
+		Assert.Contains("page: Result (8)", cancelled.Statuses[1]);
+	}
+
+	[Fact]
+	public void J21_tutorial_markers_freeze_the_first_run_until_the_move_and_the_toggle_relays_the_path()
+	{
+		var g = Play(Start + "frames 260;status;swipe left;frames 10;status;swipe right;frames 10;status;frames 30;key Left;frames 40;key Jump;"
+			+ "frames 40;key Down;frames 40;click GuiButtons punchButtonClicked;frames 40;status", "SetPlayerPrefs=1\nTutorial=1");
+		Assert.Contains("Hint1: Swipe right", g.Statuses[0]);
+		Assert.Contains("at (0, 0, 498) running paused", g.Statuses[0]);
+		Assert.Contains("at (0, 0, 498) running paused", g.Statuses[1]);
+		Assert.Contains("Run lane Right at (15", g.Statuses[2]);
+		Assert.DoesNotContain("paused", g.Statuses[2]);
+		Assert.Contains("Run lane Center at (0, 0, 1023) running", g.Statuses[3]);
+		Assert.DoesNotContain("paused", g.Statuses[3]);
+		var off = Play("frames 90;click Disclaimer cancelDisclaimerButtonClicked;click MainMenu tutOnClicked;click MainMenu tapToPlayButtonClicked;frames 260;status",
+			"SetPlayerPrefs=1\nTutorial=1");
+		Assert.Contains("Run lane Center at (0, 0, 588) running", off.Statuses[0]);
+	}
+
+	[Fact]
+	public void J23_ads_banner_rewarded_video_interstitial_house_ad_and_splash()
+	{
+		using var server = new Server();
+		var g = Play(ToResultServed.Replace("frames 640;", "frames 480;") + "click SaveMe watchVideoButtonClicked;frames 700;click Result restartButtonClicked;frames 700;"
+			+ "click RateUs cancelButtonClicked;click Result submitButtonClicked;click EmailInput OnInput player@example.com;click Result okButtonClicked;frames 5", Seed, server);
+		string[] inOrder = { "[Admofi] show banner YOUR_BANNER_AD_UNIT_ID", "[Admofi] show rewarded video YOUR_INCENTIVISED_AD_UNIT_ID",
+			"AdmofiAndroid: OnTansactionSuccess", "[Admofi] destroy banner", "[Admofi] show interstitial YOUR_INTERSTITIAL_AD_UNIT_ID",
+			"[Admofi] show interstitial YOUR_HOUSE_AD_UNIT_ID", "[Admofi] show interstitial YOUR_SPLASH_AD_UNIT_ID" };
+		int at = 0;
+		foreach (string line in inOrder)
+		{
+			at = g.Output.IndexOf(line, at);
+			Assert.True(at >= 0, line);
+		}
+		Assert.Contains("AdmofiAndroidManager: onAdmAdReadyEvent Fired", g.Output);
+	}
+
+	[Fact]
+	public void J24_analytics_game_actions_as_json_and_the_session_start_and_end()
+	{
+		var g = Play(ToResult);
+		Assert.Contains("[InMobi] start session: Start Session=session started", g.Output);
+		Assert.Contains("[DMOAnalytics] game_action {\"context\":\"result screen\",\"action\":\"hero dead count0\",\"type\":\"\",\"message\":\"\",\"level\":\"\"}", g.Output);
+		Assert.EndsWith("[InMobi] end session: Start End=session End", g.Output.Trim());
+	}
+
+	[Fact]
+	public void J25_facebook_share_and_invite_log_in_and_play_games_posts_the_high_score()
+	{
+		var g = Play(ToResult + "click Result FacebookShareClicked;click Result FacebookInviteClicked;click Result Submitscore");
+		Assert.Contains("[Facebook] login", g.Output);
+		Assert.Contains("[Facebook] feed:", g.Output);
+		Assert.Contains("Already logged in", g.Output);
+		Assert.Contains("Request sent", g.Output);
+		Assert.Contains("report score success1", g.Output);
+		Assert.Contains("[PlayGames] leaderboard YOUR_LEADERBOARD_ID", g.Output);
+		Assert.Contains("#1 800", g.Output);
 	}
 }
