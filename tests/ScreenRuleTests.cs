@@ -121,4 +121,53 @@ public class ScreenRules
 		AdmofiAndroidManager.updateOnAdmWalletGetStatus -= status;
 		Assert.Equal(new[] { "unit_1|20", "|", "|", "status unit|5" }, got);
 	}
+
+	[Fact]
+	public void Passed_pieces_move_ahead_reset_and_take_a_power_up_and_a_reset_lays_them_back()
+	{
+		World.Boot();
+		GameScript path = GameScript.gameScript;
+		GameObject first = path.pathPieces[0], last = path.pathPieces[path.pathPieces.Length - 1];
+		Vector3 start = first.transform.position;
+		Vector3 end = last.GetComponent<NextPoint>().m_NextPoint.transform.position;
+		PlayerController.playerZ = 0;
+		GameScript.prefabsToUnload = 1;
+		PlayerLoop.Frame();
+		Assert.Equal(end, first.transform.position);
+		Assert.False(first.GetComponent<PathObject>().activated);
+		Assert.Contains(path.powerUps, p => p.activeSelf && p.transform.position == first.GetComponent<NextPoint>().m_PowerUpPoint.transform.position);
+		Assert.Equal(0, GameScript.prefabsToUnload);
+		PlayerLoop.Frames(2);
+		Assert.True(first.GetComponent<PathObject>().activated);
+
+		// The next piece goes behind the first, without a power-up when its NextPoint forbids one.
+		GameObject second = path.pathPieces[1];
+		int shown = path.powerUps.Count(p => p.activeSelf);
+		GameScript.prefabsToUnload = 1;
+		GameScript.forceNoAddOnDestroy = true;
+		PlayerLoop.Frame();
+		Assert.Equal(first.GetComponent<NextPoint>().m_NextPoint.transform.position, second.transform.position);
+		Assert.Equal(shown, path.powerUps.Count(p => p.activeSelf));
+
+		GameScript.gameStarted = true;
+		GameScript.resetEntireGame = true;
+		PlayerLoop.Frame();
+		Assert.Equal(start, first.transform.position);
+		Assert.False(GameScript.gameStarted || GameScript.resetEntireGame);
+		Assert.Equal(Vector3.zero, PlayerController.playerController.transform.position);
+	}
+}
+
+public class AdSettingRules
+{
+	[Fact]
+	public void A_bare_integer_is_stored_an_error_or_a_bad_body_stores_nothing()
+	{
+		using var server = new Server("e_id 8 = 5\ne_id 9 = abc\ne_id 11 = 10\ne_id 12 = 6\ne_id 13 = 9\n");
+		var g = new Game("SetPlayerPrefs=1\nAD_VALUE_LIFE_LOST=8\nAD_VALUE_IN_GAME=3");
+		string o = g.Run("frames 10", server);
+		Assert.Equal(new[] { "5", "8", "3", "10" }, AdsUpdateURL.adNetworkId.Take(4).Select(g.Pref));
+		Assert.Contains("WWW Error: 404", o);
+		Assert.Contains("FormatException", o);
+	}
 }
