@@ -237,7 +237,7 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class Transform : Component, IEnumerable
+	public sealed class Transform : Component
 	{
 		[NonSerialized] internal Transform parentT;
 		[NonSerialized] internal List<Transform> children = new List<Transform>();
@@ -250,7 +250,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get => lp; set => lp = value; }
 		public Quaternion localRotation { get => lr; set => lr = value; }
 		public Vector3 localScale { get => ls; set => ls = value; }
-		public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 
 		public Vector3 position
 		{
@@ -303,9 +302,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
-		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
-		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
 		public Transform Find(string name)
 		{

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-
 	public sealed class AnimationState
 	{
 		internal AnimationState(string name, float length) { this.name = name; this.length = length; }
@@ -13,14 +11,13 @@ namespace UnityEngine
 		public float speed { get; set; } = 1f;
 		public float time { get; set; }
 		public float length { get; internal set; }
-		public WrapMode wrapMode { get; set; }
 		public bool enabled { get; set; }
 	}
 
 	// Clips are names with a length (default 1 s, or set by the host); playing advances with scaled time.
 	public class Animation : Behaviour
 	{
-		public static float defaultClipLength = 1f;
+		const float defaultClipLength = 1f;
 		[NonSerialized] Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		Dictionary<string, float> lengths = new Dictionary<string, float>();
 		public AnimationState this[string name]
@@ -47,8 +44,6 @@ namespace UnityEngine
 			st.enabled = true;
 			return true;
 		}
-		public void CrossFade(string animation) => Play(animation);
-		public void CrossFade(string animation, float fadeLength) => Play(animation);
 		public void Stop() { foreach (var s in states.Values) { s.enabled = false; s.time = 0; } }
 		public bool IsPlaying(string name) => states.TryGetValue(name, out var s) && s.enabled;
 		public bool isPlaying { get { foreach (var s in states.Values) if (s.enabled) return true; return false; } }
@@ -59,8 +54,6 @@ namespace UnityEngine
 			{
 				if (!s.enabled) continue;
 				s.time += dt * s.speed;
-				var mode = s.wrapMode;
-				if (mode == WrapMode.Loop || mode == WrapMode.PingPong || mode == WrapMode.ClampForever) continue;
 				if (s.time >= s.length) { s.enabled = false; s.time = 0; }
 			}
 		}

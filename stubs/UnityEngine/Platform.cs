@@ -22,7 +22,6 @@ namespace UnityEngine
 		// Host-facing: the scene builder that LoadLevel(index) calls at the end of a frame.
 		public static void RegisterLevel(int index, Action build) => levels[index] = build;
 		public static void LoadLevel(int index) => pendingLevel = index;
-		public static int loadedLevel { get; internal set; }
 		public static bool isQuitting { get; set; }
 		public static void Quit() => isQuitting = true;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -53,7 +52,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; private set; }
 		public static bool GetButtonDown(string buttonName) => buttons.Contains(buttonName);
 		public static bool GetKey(KeyCode key) => keys.Contains(key);
-		public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 		public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
 
@@ -82,7 +80,6 @@ namespace UnityEngine
 	{
 		static string Text(object message) => message == null ? "Null" : message.ToString();
 		public static void Log(object message) => Console.WriteLine(Text(message));
-		public static void LogWarning(object message) => Console.WriteLine(Text(message));
 		public static void LogError(object message) => Console.WriteLine(Text(message));
 		public static void LogException(Exception exception)
 		{
@@ -158,7 +155,6 @@ namespace UnityEngine
 		public static string GetString(string key) => GetString(key, "");
 		public static string GetString(string key, string defaultValue) => TryGet(key, 's', out var v) ? v : defaultValue;
 		public static void SetString(string key, string value) => Set(key, 's', value ?? "");
-		public static void Save() { Data(); Write(); }
 	}
 
 	public static class SystemInfo

@@ -155,7 +155,6 @@ namespace UnityEngine
 				foreach (var go in objects.ToArray())
 					if (go.transform.parentT == null && !go.dontDestroyOnLoad && !go.destroyed) DestroyNow(go);
 				destroyQueue.Clear();
-				Application.loadedLevel = level;
 				if (Application.levels.TryGetValue(level, out var build))
 				{
 					try { build(); }
