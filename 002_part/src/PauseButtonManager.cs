@@ -70,6 +70,7 @@ public class PauseButtonManager : MonoBehaviour {
 			{
 				SoundManager.soundManager.playIngameSounds();
 			}
+			PlayerController.wasRestarted = false;
 			GameScript.resetEntireGame = true;
 			UIManagerScript.twinPositionToOutOFScreen (UIManagerScript.uiManagerScript.pausePrefab);
 			UIManagerScript.twinPositionToCenterOFScreen (UIManagerScript.uiManagerScript.mainMaenuPrefab);

@@ -246,6 +246,7 @@ public static String[] filterString(string s, char filter)
 		if(!submitting) {
 			UIManagerScript.dethCnt++;
 			submitting = false;
+			PlayerController.wasRestarted = false;
 			GameScript.resetEntireGame = true;
 			UIManagerScript.twinPositionToOutOFScreen(UIManagerScript.uiManagerScript.resultScreenPrefab);
 			UIManagerScript.twinPositionToCenterOFScreen(UIManagerScript.uiManagerScript.mainMaenuPrefab);
