@@ -100,6 +100,7 @@ public class RunJobs
 		Assert.Contains("page: GliderHelp (16)", g.Statuses[21]);
 		Assert.Contains("paused", g.Statuses[21]);
 		Assert.Contains("Glider lane Center", g.Statuses[22]);
+		Assert.DoesNotContain("PunchButton", g.Statuses[22]);
 		Assert.Contains("Glider lane Center at (0, 80,", g.Statuses[25]);
 		Assert.Contains("coins 1144 ", g.Statuses[25]);
 		Assert.Contains("\"context\":\"tutorial\"", g.Output);
@@ -108,7 +109,7 @@ public class RunJobs
 		Assert.Contains("PunchButton: Punch", g.Statuses[28]);
 		var bike = Play(Start + "frames 204;status;click GuiButtons bikeButtonClicked;frames 357;status;frames 4;status;click GuiButtons bikeButtonClicked;status",
 			Seed + "\nSuperBikeCnt=2\nPowerMaskCnt=1");
-		Assert.Contains("[GuiButtons] BikeButton: Bike | MaskButton: Mask", bike.Statuses[0]);
+		Assert.Contains("[GuiButtons] PunchButton: Punch | BikeButton: Bike | MaskButton: Mask", bike.Statuses[0]);
 		Assert.Contains("Bike lane Center at (0, 0, 1494) running bike", bike.Statuses[1]);
 		Assert.Contains("Run lane Center at (0, 0, 1506) running", bike.Statuses[2]);
 		Assert.Contains("running bike", bike.Statuses[3]);
@@ -157,13 +158,17 @@ public class RunJobs
 	public void J16_pause_resume_escape_restart_skips_the_menu_quit_and_a_tutorial_freeze_stays()
 	{
 		var g = Play(Start + "frames 260;click GuiButtons pauseButtonClicked;frames 30;status;key Escape;frames 5;status;"
-			+ "click GuiButtons pauseButtonClicked;click Pause restartButtonClicked;frames 200;status");
+			+ "click GuiButtons pauseButtonClicked;click Pause restartButtonClicked;frames 200;status;"
+			+ "click GuiButtons pauseButtonClicked;click Pause quitButtonClicked;frames 300;status");
 		Assert.Contains("page: Pause (6)", g.Statuses[0]);
 		Assert.Contains("Run lane Center at (0, 0, 588) running paused", g.Statuses[0]);
 		Assert.DoesNotContain("paused", g.Statuses[1]);
 		Assert.True(g.Statuses[1].Contains("running") && !g.Statuses[1].Contains("588"));
 		Assert.Contains("page: Hud (3)", g.Statuses[2]);
 		Assert.Contains("Run lane Center at (0, 0, 405) running", g.Statuses[2]);
+		// After a restart, quitting to the menu waits there.
+		Assert.Contains("page: MainMenu (4), sound on\n  [MainMenu]", g.Statuses[3]);
+		Assert.Contains("StartCutscene lane Center at (0, 0, 0)", g.Statuses[3]);
 		var quit = Play(Start + "frames 260;click GuiButtons pauseButtonClicked;click Pause quitButtonClicked;frames 5;status");
 		Assert.Contains("page: MainMenu (4), sound on\n  [MainMenu]", quit.Statuses[0]);
 		Assert.Contains("StartCutscene lane Center at (0, 0, 0)", quit.Statuses[0]);
@@ -200,6 +205,9 @@ public class RunJobs
 		Assert.DoesNotContain("HighScore !!", menu.Output);
 		Assert.Contains("page: MainMenu (4), sound on\n  [MainMenu]", menu.Statuses[0]);
 		Assert.Contains("StartCutscene lane Center at (0, 0, 0)", menu.Statuses[0]);
+		var restarted = Play(ToResult + "click Result restartButtonClicked;frames 700;click RateUs cancelButtonClicked;click Result menuButtonClicked;frames 300;status");
+		Assert.Contains("page: MainMenu (4), sound on\n  [MainMenu]", restarted.Statuses[0]);
+		Assert.Contains("StartCutscene lane Center at (0, 0, 0)", restarted.Statuses[0]);
 	}
 
 	// With the server the promotion page comes up on the menu first, and is skipped.

@@ -25,7 +25,7 @@ public class GuiButtonManager : MonoBehaviour {
 
 	public void callEveryFirstTime()
 	{
-		punchButton.SetActiveRecursively(PlayerController.punchButtonVisible);
+		punchButton.SetActiveRecursively(!PlayerController.gliderActivated);
 		bikeButton.SetActiveRecursively(PlayerPrefs.GetInt("SuperBikeCnt") > 0 && !PlayerController.hidePowerButtons);
 		maskButton.SetActiveRecursively(PlayerPrefs.GetInt("PowerMaskCnt") > 0 && !PlayerController.hidePowerButtons);
 	}
