@@ -163,7 +163,7 @@ public class RunJobs
 		Assert.Contains("page: Pause (6)", g.Statuses[0]);
 		Assert.Contains("Run lane Center at (0, 0, 588) running paused", g.Statuses[0]);
 		Assert.DoesNotContain("paused", g.Statuses[1]);
-		Assert.True(g.Statuses[1].Contains("running") && !g.Statuses[1].Contains("588"));
+		Assert.Contains("Run lane Center at (0, 0, 606) running", g.Statuses[1]);
 		Assert.Contains("page: Hud (3)", g.Statuses[2]);
 		Assert.Contains("Run lane Center at (0, 0, 405) running", g.Statuses[2]);
 		// After a restart, quitting to the menu waits there.
