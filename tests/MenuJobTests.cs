@@ -33,6 +33,8 @@ public class MenuJobs
 		string status = o.Substring(o.IndexOf("> status"));
 		Assert.Contains("page: Disclaimer (15), sound on\n  [Disclaimer] Text", status);
 		Assert.DoesNotContain("[MainMenu]", status.Substring(0, status.IndexOf("run:")));
+		// The save-me page is enabled at load before its Start: it finds the ad controller itself.
+		Assert.DoesNotContain("NullReferenceException", o);
 		var muted = new Game("SetPlayerPrefs=1\nSoundState=0");
 		muted.Run("frames 30;status");
 		Assert.Contains("sound off", muted.LastStatus);

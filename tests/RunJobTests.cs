@@ -73,8 +73,8 @@ public class RunJobs
 		+ "frames 97;status;frames 7;status;frames 46;key Left;frames 42;status;frames 30;status;frames 5;click GuiButtons punchButtonClicked;"
 		+ "frames 4;status;frames 4;key Right;frames 59;status;frames 7;status;frames 193;status;frames 7;status;frames 326;status;frames 7;status;"
 		+ "frames 46;key Left;frames 24;key Right;frames 317;click GuiButtons punchButtonClicked;frames 13;status;frames 257;status;frames 10;status;"
-		+ "frames 59;status;frames 30;status;click GliderHelp gliderButtonClicked;status;frames 60;status;frames 120;status;frames 1140;status;"
-		+ "frames 15;status;frames 30;status;frames 40;status";
+		+ "frames 59;status;frames 30;status;click GliderHelp gliderButtonClicked;status;frames 60;status;frames 120;status;frames 480;status;"
+		+ "frames 15;status;frames 30;status;frames 15;status";
 
 	[Fact]
 	public void J13_collectibles_coins_magnet_diamond_mega_coin_and_skates()
@@ -101,8 +101,9 @@ public class RunJobs
 		Assert.Contains("paused", g.Statuses[21]);
 		Assert.Contains("Glider lane Center", g.Statuses[22]);
 		Assert.DoesNotContain("PunchButton", g.Statuses[22]);
-		Assert.Contains("Glider lane Center at (0, 80,", g.Statuses[25]);
-		Assert.Contains("coins 1144 ", g.Statuses[25]);
+		// With no mask on, the glider takes nothing off the speed: it reaches z 9480 within 660 frames.
+		Assert.Contains("Glider lane Center at (0, 80, 9480)", g.Statuses[25]);
+		Assert.Contains("coins 1153 ", g.Statuses[25]);
 		Assert.Contains("\"context\":\"tutorial\"", g.Output);
 		Assert.Contains("Fall lane", g.Statuses[26]);
 		Assert.Contains("Run lane Center", g.Statuses[28]);

@@ -104,6 +104,42 @@ public class ScreenRules
 	}
 
 	[Fact]
+	public void Email_dialog_buttons_come_back_after_a_wrong_address_and_after_cancel()
+	{
+		World.Boot();
+		var post = UIManagerScript.uiManagerScript.resultScreenPrefab.GetComponent<PostURL>();
+		UIImageButton Script(GameObject go) => go.GetComponent<UIImageButton>();
+		post.submitButtonClicked();
+		post.EmailInput.GetComponent<UIInput>().label.text = "bad@mail";
+		post.okButtonClicked();
+		Assert.True(Script(post.okButton).enabled && Script(post.cancelButton).enabled);
+		post.cancelButtonClicked();
+		Assert.True(Script(post.submitButton).enabled && Script(post.menuButton).enabled);
+	}
+
+	[Fact]
+	public void Sound_on_again_restores_the_listener_volume()
+	{
+		World.Boot("SetPlayerPrefs=1\nSoundState=1");
+		SoundManager.soundManager.soundOnClicked();
+		Assert.Equal(0f, AudioListener.volume);
+		SoundManager.soundManager.soundOffClicked();
+		Assert.Equal(1f, AudioListener.volume);
+	}
+
+	[Fact]
+	public void An_ad_unit_with_no_fill_is_not_available_and_a_loaded_one_is()
+	{
+		World.Boot();
+		var manager = GameObject.Find("AdmofiAndroidManager");
+		var ads = manager.GetComponent<admofiUIController>();
+		manager.SendMessage("onAdmNoAd", "YOUR_INTERSTITIAL_AD_UNIT_ID");
+		Assert.False(ads.isInterestialAdAvailableAd());
+		manager.SendMessage("onAdmAdLoaded", "YOUR_INTERSTITIAL_AD_UNIT_ID");
+		Assert.True(ads.isInterestialAdAvailableAd());
+	}
+
+	[Fact]
 	public void Wallet_payloads_split_into_unit_and_amount()
 	{
 		var manager = new AdmofiAndroidManager();

@@ -69,7 +69,7 @@ public class admofiUIController : MonoBehaviour
 
 
     AdmofiAndroidManager.updateOnReady += OnAdReady;
-    AdmofiAndroidManager.updateOnNoAd += OnAdAvailable;
+    AdmofiAndroidManager.updateOnLoad += OnAdAvailable;
     AdmofiAndroidManager.updateOnCompl += OnAdCompleted;
     AdmofiAndroidManager.updateOnAdmWalletTransactionSuccess += OnTansactionSuccess;
 
@@ -184,7 +184,7 @@ public class admofiUIController : MonoBehaviour
 
 
   /// <summary>
-  /// Wired to updateOnNoAd, so these *Available flags are set when that event fires for a unit.
+  /// Wired to updateOnLoad, so these *Available flags are set when an ad has loaded for a unit.
   /// </summary>
   void OnAdAvailable(string appid)
   {
@@ -214,6 +214,14 @@ public class admofiUIController : MonoBehaviour
 
   void OnAdCompleted(string appid)
   {
+  }
+
+  void OnDestroy()
+  {
+    AdmofiAndroidManager.updateOnReady -= OnAdReady;
+    AdmofiAndroidManager.updateOnLoad -= OnAdAvailable;
+    AdmofiAndroidManager.updateOnCompl -= OnAdCompleted;
+    AdmofiAndroidManager.updateOnAdmWalletTransactionSuccess -= OnTansactionSuccess;
   }
 
   void OnTansactionSuccess(string appID, string amount)

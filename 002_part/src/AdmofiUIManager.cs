@@ -24,6 +24,10 @@ public class AdmofiUIManager:MonoBehaviour
 		AdmofiAndroidManager.updateOnAdmWalletTransactionSuccess += walletTextChange;
 		AdmofiAndroidManager.updateOnAdmWalletGetStatus += walletStatusGet;
 	}
+	void OnDestroy () {
+		AdmofiAndroidManager.updateOnAdmWalletTransactionSuccess -= walletTextChange;
+		AdmofiAndroidManager.updateOnAdmWalletGetStatus -= walletStatusGet;
+	}
 	/// <summary>
 	/// Both wallet callbacks write the same status text, so whichever arrives last is shown.
 	/// </summary>

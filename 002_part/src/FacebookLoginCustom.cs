@@ -138,7 +138,8 @@
 		if (result != null) {
 			var responseObject = Json.Deserialize (result.Text) as Dictionary<string, object>;
 			object obj = 0;
-			
+			if (responseObject == null)
+				return;
 			
 			// "cancelled" is checked first; otherwise "to" holds the recipients.
 			if (responseObject.TryGetValue ("cancelled", out obj)) {

@@ -17,10 +17,8 @@ public class MainMenuButtonsManager : MonoBehaviour {
 		// (GetInt returns 0 for a missing key), so a first launch always starts with the tutorial.
 		GameScript.isTutorialOn = ((PlayerPrefs.GetInt ("Tutorial") == 1) || PlayerPrefs.GetInt ("SetPlayerPrefs") == 0)? true : false;
 		callEveryFirstTime ();
-		// This log reads the field as assigned in the inspector, before the lookup below replaces
-		// it; a null inspector reference would throw here.
-		Debug.Log ("is splashh ads1====="+admofi.issplashAdReadyAd());
 		admofi = GameObject.Find ("AdmofiAndroidManager").GetComponent<admofiUIController> ();
+		Debug.Log ("is splashh ads1====="+admofi.issplashAdReadyAd());
 		admofi.showSplashAd ();
 		UIManagerScript.twinPositionToOutOFScreen (gameObject);
 	}

@@ -209,8 +209,8 @@ public static String[] filterString(string s, char filter)
 
 		tweenPositionOutOfScreen(Registration);
 
-		submitButtonScript.enabled = false;
-		retryButtonScript.enabled = false;
+		submitButtonScript.enabled = true;
+		retryButtonScript.enabled = true;
 		
 		submitting = false;
 	}
@@ -234,6 +234,8 @@ public static String[] filterString(string s, char filter)
 		    else
 	        {
 		      ErrorLabel.text = "EmailID is wrong";
+		      okButtonScript.enabled = true;
+		      cancelButtonScript.enabled = true;
 	        }
 		}
 	}

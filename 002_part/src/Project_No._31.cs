@@ -1209,8 +1209,6 @@ public class PlayerController : MonoBehaviour {
 	/// </summary>
 	public void PlayerGliderOn()
     {
-		boostActivated = true;
-		
 		if(boostActivated)
 		{
 			DestroyMask();

@@ -72,14 +72,13 @@ public class RecommendationEngine : MonoBehaviour
 			Debug.Log (responseString);
 			
 			int index = 0;
-			 // Substring takes a length, not an end index. Field 0 is the only one where the
-			 // position of the next '~' equals the length.
+			 // Substring takes a length: the next '~' position less the field's start.
 			 lastAd = responseString.Substring(index, responseString.IndexOf('~', index));
 				index = responseString.IndexOf('~');
-				gameName = responseString.Substring(index+1, responseString.IndexOf('~', index+1));
+				gameName = responseString.Substring(index+1, responseString.IndexOf('~', index+1) - (index+1));
 				index = responseString.IndexOf('~', index+1);
 			
-					iconURL = responseString.Substring(index+1, responseString.IndexOf('~', index+1));	
+					iconURL = responseString.Substring(index+1, responseString.IndexOf('~', index+1) - (index+1));	
 					
 					Debug.Log("icon ur: "+iconURL);
 					

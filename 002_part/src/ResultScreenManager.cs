@@ -83,6 +83,7 @@ public class ResultScreenManager : MonoBehaviour {
 	public void updateResultScreen(){	
 		// Cleared on every update so a popup from an earlier run does not reappear.
 		popupFlag = false;
+		popUpMessageText.text = "";
 		Score_Distance_Label.text = ""+GameScript.currentDistanceTravelled +" m";
 		
 		Score_Coin_Label.text = ""+GameScript.currentCoinsCollected;

@@ -53,6 +53,8 @@ public class SaveMeScreenManager : MonoBehaviour {
 	}
 	
 	void OnEnable(){
+		// OnEnable runs before Start at load, so the ad controller is looked up here too.
+		admofi = GameObject.Find ("AdmofiAndroidManager").GetComponent<admofiUIController>();
 		// The run's coins are added to the stored balance each time this screen is enabled. If it
 		// is enabled more than once in a run, the same coins are credited again.
 		GameScript.totalCoins = PlayerPrefs.GetInt("Coins");

@@ -76,6 +76,7 @@ public class SoundManager : MonoBehaviour {
 	
 	public void soundOffClicked(){
 		Debug.Log("sound off clicked");
+		AudioListener.volume=1f;
 		state = true;
 		playIngameSounds();
 		tweenPositionOutOfScreen(soundOff);

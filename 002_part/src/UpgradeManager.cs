@@ -125,6 +125,8 @@ public class UpgradeManager : MonoBehaviour {
 		if((totalBalance+coins) >= 0){
 			totalBalance = totalBalance + coins;
 			PlayerPrefs.SetInt("Coins",totalBalance);
+			// A purchase changes the balance and level, so the highlight and message are redrawn.
+			previous_upgrade = -1;
 		}
 		balanceLabel.text = string.Empty+totalBalance;
 	}
@@ -258,12 +260,10 @@ public class UpgradeManager : MonoBehaviour {
 	
 	public void GliderButtonClicked(){
 		// previous_upgrade is taken before the purchase so that ActivatePerticular skips the
-		// redraw when the same button is tapped again.
+		// redraw when the same button is tapped again and nothing was bought.
 		previous_upgrade = current_upgrade;		
 		current_upgrade = GLIDER;
 		updatePerticularUpgrade();		
-		// Repeated taps on an already selected power-up buy again but keep the old highlight and
-		// message, because ActivatePerticular returns early.
 		ActivatePerticular(current_upgrade);
 		UpdateAllStaticLabels();
 	}

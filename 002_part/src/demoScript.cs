@@ -8,7 +8,7 @@ public class demoScript : MonoBehaviour {
 	
 	
 	private UILabel lbl;
-	string[] leaderBoardData;
+	string[] leaderBoardData = new string[0];
 	public GUIText rank;
 	
 	// Use this for initialization
@@ -29,12 +29,12 @@ public class demoScript : MonoBehaviour {
             HttpWebRequest myHtptWebRequestObj1 = (HttpWebRequest)WebRequest.Create("http://scores.example/games-score-fb/chennai_express_get_lb.php?start_limit=0&end_limit=10&device_imei=123456");
             myHtptWebRequestObj1.KeepAlive = false;
             /* Send the HttpWebRequest and wait for response.Response will be an HttpWebResponse.*/
-            HttpWebResponse myWebResponse = (HttpWebResponse)myHtptWebRequestObj1.GetResponse();
+            using HttpWebResponse myWebResponse = (HttpWebResponse)myHtptWebRequestObj1.GetResponse();
 
             print("\nThe HTTP request Headers for the first request are: \n{0}:" + myHtptWebRequestObj1.Headers);
             requestText.text = requestText.text + myHtptWebRequestObj1.Headers;
             Stream receiveStream = myWebResponse.GetResponseStream();
-            StreamReader readStream = new StreamReader(receiveStream);
+            using StreamReader readStream = new StreamReader(receiveStream);
             char[] read = new char[256];
             int count = readStream.Read(read, 0, 256);
             print("The contents of the Html page are.......\n");
@@ -119,7 +119,7 @@ public class demoScript : MonoBehaviour {
             if (leaderBoardData[i].StartsWith("No_Records")) {
                 break;
             }
-            rank.text = leaderBoardData[i];
+            rank.text = rank.text + leaderBoardData[i] + "\n";
             if (lc >= 4) {
                 break;
             }

@@ -93,6 +93,9 @@ public class facebook : MonoBehaviour {
 			// A "cancelled" key means the dialog was dismissed; a "request" key means it was sent.
 			var responseObject = Json.Deserialize (result.Text) as Dictionary<string, object>;
 			object obj = 0;
+			if(responseObject == null){
+				return;
+			}
 			if(responseObject.TryGetValue ("cancelled", out obj)){
 				Debug.Log ("Request cancelled");
 			}
