@@ -188,6 +188,8 @@ public class RunJobs
 		Assert.Contains("[Admofi] show rewarded video", g.Output);
 		Assert.Contains("running", g.Statuses[3]);
 		Assert.Contains("page: Result (8)", g.Statuses[4]);
+		// The 9 coins kept through the video revive were credited at the last opening already.
+		Assert.Contains("Balance: 118 ", g.Statuses[4]);
 		Assert.Contains("[Admofi] show interstitial YOUR_INTERSTITIAL_AD_UNIT_ID", g.Output);
 		Assert.Contains("game_action {\"context\":\"result screen\",\"action\":\"hero dead count0\"", g.Output);
 	}

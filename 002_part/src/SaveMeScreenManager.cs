@@ -35,6 +35,8 @@ public class SaveMeScreenManager : MonoBehaviour {
 	public UILabel insufficentbalance;
 	
 	int saveMeCostIncFactor;
+	// The part of the run's coins already added to the stored balance.
+	int coinsCredited;
 	
 	float startTime;
 	float msElapsed;
@@ -55,10 +57,11 @@ public class SaveMeScreenManager : MonoBehaviour {
 	void OnEnable(){
 		// OnEnable runs before Start at load, so the ad controller is looked up here too.
 		admofi = GameObject.Find ("AdmofiAndroidManager").GetComponent<admofiUIController>();
-		// The run's coins are added to the stored balance each time this screen is enabled. If it
-		// is enabled more than once in a run, the same coins are credited again.
+		// The run's coins not yet credited are added to the stored balance each time this screen
+		// is enabled.
 		GameScript.totalCoins = PlayerPrefs.GetInt("Coins");
-		GameScript.totalCoins += GameScript.currentCoinsCollected;
+		GameScript.totalCoins += GameScript.currentCoinsCollected - coinsCredited;
+		coinsCredited = GameScript.currentCoinsCollected;
 		PlayerPrefs.SetInt("Coins", GameScript.totalCoins);
 		TotalCoinsLable.text = "Total Coins : "+GameScript.totalCoins.ToString();
 		insufficentbalance.enabled=false;
@@ -103,6 +106,7 @@ public class SaveMeScreenManager : MonoBehaviour {
 	public void resetSaveMeCost(){
 		saveMeCost = 500;
 		watchVideoCnt=0;
+		coinsCredited = 0;
 	}
 	
 	/**
@@ -174,6 +178,7 @@ public class SaveMeScreenManager : MonoBehaviour {
 				GameScript.currentCoinsCollected = 0;
 				GameScript.totalCoins -= saveMeCost;	
 			}
+			coinsCredited = GameScript.currentCoinsCollected;
 			
 			//continue the game
 			continueGame();
