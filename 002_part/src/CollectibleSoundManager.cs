@@ -33,13 +33,13 @@ public class CollectibleSoundManager : MonoBehaviour {
 		switch(clipId)
 		{
 		case SOUND_COIN:
-			audioSource.clip = audioClip[0];
+			audioSource.clip = audioClip[SOUND_COIN];
 			audioSource.Play();
 			currentSound = (int)SOUND_COIN;
 			break;
 
 		case SOUND_MAGNET:
-			audioSource.clip = audioClip[1];
+			audioSource.clip = audioClip[SOUND_MAGNET];
 			audioSource.Play();
 			currentSound = (int)SOUND_MAGNET;
 			break;

@@ -11,19 +11,19 @@ public class LaunchAdvertise2 : MonoBehaviour {
 		
 
 		
-		// A stored value of zero, or a missing key, skips preloading; only 9, 8 and 7 request an
-		// ad, and other values only log.
+		// A stored value of zero, or a missing key, skips preloading; only the three full-screen
+		// networks request an ad, and other values only log.
 		if(PlayerPrefs.GetInt("AD_VALUE_LIFE_LOST") != 0){
 			int adNetworkValue = PlayerPrefs.GetInt("AD_VALUE_LIFE_LOST");
 			
-			if(adNetworkValue == 9)
-				javafunctioncall.LoadAdAcordingToNetworkValue(0,3);
+			if(adNetworkValue == javafunctioncall.FLURRY_FULL)
+				javafunctioncall.LoadAdAcordingToNetworkValue(javafunctioncall.AD_CLASS_FULSCREEN,javafunctioncall.AD_TYPE_FULL_FLURRY);
 			
-			if(adNetworkValue == 8)
-				javafunctioncall.LoadAdAcordingToNetworkValue(0,1);
+			if(adNetworkValue == javafunctioncall.ADMOB_FULL)
+				javafunctioncall.LoadAdAcordingToNetworkValue(javafunctioncall.AD_CLASS_FULSCREEN,javafunctioncall.AD_TYPE_FULL_ADMOB);
 			
-			if(adNetworkValue == 7)
-				javafunctioncall.LoadAdAcordingToNetworkValue(0,6);
+			if(adNetworkValue == javafunctioncall.INMOBI_FULL)
+				javafunctioncall.LoadAdAcordingToNetworkValue(javafunctioncall.AD_CLASS_FULSCREEN,javafunctioncall.AD_TYPE_FULL_INMOBI);
 			
 			Debug.Log("adNetworkValue:"+ adNetworkValue);
 		}

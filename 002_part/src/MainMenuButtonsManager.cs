@@ -26,30 +26,30 @@ public class MainMenuButtonsManager : MonoBehaviour {
 	public void callEveryFirstTime () {
 		// Seeds at most one ad network key per call, the first one still at zero, so six keys need
 		// six calls to all be seeded.
-		if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[0]) == 0)
+		if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.PAUSE_MAIN_MENU]) == 0)
 		{
-			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[0], 7);
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.PAUSE_MAIN_MENU], javafunctioncall.INMOBI_FULL);
 		}
-		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[1]) == 0)
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.LIFE_LOST]) == 0)
 		{
-			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[1], 8);
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.LIFE_LOST], javafunctioncall.ADMOB_FULL);
 		}
 		
-		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[2]) == 0)
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.IN_GAME]) == 0)
 		{
-			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[2], 3);
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.IN_GAME], javafunctioncall.INMOBI_BANNER);
 		}
-		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[3]) == 0)
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.STORE_MENU]) == 0)
 		{
-			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[3], 10);
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.STORE_MENU], javafunctioncall.ADMOB_BANNER);
 		}
-		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[4]) == 0)
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.OTHER_MENU]) == 0)
 		{
-			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[4], 10);
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.OTHER_MENU], javafunctioncall.ADMOB_BANNER);
 		}
-		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[5]) == 0)
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.FLURRY_FULLSCREEN]) == 0)
 		{
-			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[5], 9);
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.FLURRY_FULLSCREEN], javafunctioncall.FLURRY_FULL);
 		}
 
 		// Only the toggle state that is not current gets hidden; the other object is left as the
@@ -97,8 +97,8 @@ public class MainMenuButtonsManager : MonoBehaviour {
 	}
 
 	public void tapToPlayButtonClicked () {
-		// -1 marks that no menu page is showing while the game runs.
-		UIManagerScript.currentPage = -1;
+		// No menu page is showing while the game runs.
+		UIManagerScript.currentPage = UIManagerScript.PAGE_NONE;
 		admofi.enablebannerAds ();
 		GameScript.gameStarted = true;
 		tweenRotation.enabled = true;

@@ -1707,14 +1707,15 @@ public class PlayerController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// reviving is always set, but the save-me screen opens only when currentPage is 2 or 3.
+	/// reviving is always set, but the save-me screen opens only when currentPage is the in-game
+	/// buttons page or the HUD.
 	/// </summary>
 	public static void callScoreScreen()
 	{
 		reviving = true;
 		CameraScript.readySetGoTextLabel.text = string.Empty;
 		Debug.Log("in save me screen1111====");
-		if(UIManagerScript.currentPage == 2 || UIManagerScript.currentPage == 3)
+		if(UIManagerScript.currentPage == UIManagerScript.PAGE_GUI_BUTTONS || UIManagerScript.currentPage == UIManagerScript.PAGE_HUD)
 		{
 			Debug.Log("in save me screen====");
 		UIManagerScript.twinPositionToCenterOFScreen(UIManagerScript.uiManagerScript.saveMeScreenPrefab);

@@ -12,7 +12,7 @@ public class PurchaseScreenManager : MonoBehaviour {
 	/// <summary>
 	/// Indices match FACE_MASK, BIKE and URN; NONE shows the mask text with a bare cost.
 	/// </summary>
-	private int button_selected = -1;
+	private int button_selected = NONE;
 	public const int NONE = -1, FACE_MASK = 0, BIKE = 1, URN = 2;
 	/// <summary>
 	/// Prices in coins, e.g. a balance of 2500 can buy the bike once (leaving 500) but then not the
@@ -41,7 +41,7 @@ public class PurchaseScreenManager : MonoBehaviour {
 		Urn_cnt = PlayerPrefs.GetInt("UrnCnt");
 		// The screen always opens with the mask selected, so the buy button is checked against the
 		// mask price.
-		button_selected = 0;
+		button_selected = FACE_MASK;
 		powerMaskSelected.SetActiveRecursively (true);
 		bikeSelected.SetActiveRecursively (false);
 		if (totalBalance < Cost_PowerMask) {

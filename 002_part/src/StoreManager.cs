@@ -15,13 +15,13 @@ public class StoreManager : MonoBehaviour {
 	}
 	
 	public void callEveryFirstTime(){
-		// 4 means the main menu and 8 means the result screen. Any other value keeps the earlier
+		// Only the main menu and the result screen are kept; any other page keeps the earlier
 		// previousPage.
-		if(UIManagerScript.previousPage == 4){
-			previousPage = UIManagerScript.previousPage;// 4 for mainmenu 8 for resultScreen
+		if(UIManagerScript.previousPage == UIManagerScript.PAGE_MAIN_MENU){
+			previousPage = UIManagerScript.previousPage;
 		}
-		else if(UIManagerScript.previousPage == 8){
-		  	previousPage = UIManagerScript.previousPage;// 4 for mainmenu 8 for resultScreen
+		else if(UIManagerScript.previousPage == UIManagerScript.PAGE_RESULT){
+		  	previousPage = UIManagerScript.previousPage;
 		}
 	}
 	
@@ -41,12 +41,12 @@ public class StoreManager : MonoBehaviour {
 	}
 	
 	public void cancelButtonClicked(){
-		// If previousPage is neither 4 nor 8, cancel does nothing.
-		if(previousPage == 4){
+		// If previousPage is neither the main menu nor the result screen, cancel does nothing.
+		if(previousPage == UIManagerScript.PAGE_MAIN_MENU){
 			UIManagerScript.twinPositionToOutOFScreen(gameObject);
 			UIManagerScript.twinPositionToCenterOFScreen(UIManagerScript.uiManagerScript.mainMaenuPrefab);
 		}
-		else if(previousPage == 8){
+		else if(previousPage == UIManagerScript.PAGE_RESULT){
 			UIManagerScript.twinPositionToOutOFScreen(gameObject);
 			UIManagerScript.twinPositionToCenterOFScreen(UIManagerScript.uiManagerScript.resultScreenPrefab);	
 		}

@@ -35,7 +35,7 @@ public class UIManagerScript : MonoBehaviour {
 	public GameObject disclaimerPrefab=null;
     public GameObject gliderHelpPrefab = null;
 	
-	public static int previousPage = -1;
+	public static int previousPage = PAGE_NONE;
 
 	public const int AD_FLURRY_FULL_SCREEN = 0, AD_ADMOB_FULL_SCREEN = 1, AD_PROMO_PAGE=2;
 
@@ -64,7 +64,7 @@ public class UIManagerScript : MonoBehaviour {
 		admofi.showSplashAd();
 		
 		
-		previousPage = -1;
+		previousPage = PAGE_NONE;
 		
 		currentPage = PAGE_MAIN_MENU;
 		
@@ -119,18 +119,18 @@ public class UIManagerScript : MonoBehaviour {
 		
 		// Only the first stored ad setting that is still zero gets a value on each launch, so
 		// filling all six slots takes six starts of the game.
-		if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[0]) == 0)
-			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[0], 7);
-		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[1]) == 0)
-			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[1], 8);
-		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[2]) == 0)
-			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[2], 3);
-		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[3]) == 0)
-			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[3], 10);
-		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[4]) == 0)
-			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[4], 10);
-		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[5]) == 0)
-			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[5], 9);
+		if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.PAUSE_MAIN_MENU]) == 0)
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.PAUSE_MAIN_MENU], javafunctioncall.INMOBI_FULL);
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.LIFE_LOST]) == 0)
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.LIFE_LOST], javafunctioncall.ADMOB_FULL);
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.IN_GAME]) == 0)
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.IN_GAME], javafunctioncall.INMOBI_BANNER);
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.STORE_MENU]) == 0)
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.STORE_MENU], javafunctioncall.ADMOB_BANNER);
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.OTHER_MENU]) == 0)
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.OTHER_MENU], javafunctioncall.ADMOB_BANNER);
+		else if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.FLURRY_FULLSCREEN]) == 0)
+			PlayerPrefs.SetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.FLURRY_FULLSCREEN], javafunctioncall.FLURRY_FULL);
 		
 		// The disclaimer is shown last, after pageTable and the static vectors exist, because this
 		// call reads pageTable and moves currentPage from main menu to disclaimer.
@@ -232,7 +232,7 @@ public class UIManagerScript : MonoBehaviour {
 			UIManagerScript.dethCnt=0;
 			
 			
-			if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[1])!=0)
+			if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.LIFE_LOST])!=0)
 			{
 				
 				javafunctioncall.Display_UnLoadBannerAd();
@@ -240,7 +240,7 @@ public class UIManagerScript : MonoBehaviour {
 				
 				// The stored setting is an index into AD_MAPPING, so a stored value beyond its
 				// range throws here before any ad is loaded.
-				int  adNetwokValue = (int) javafunctioncall.AD_MAPPING[ PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[1]) ];
+				int  adNetwokValue = (int) javafunctioncall.AD_MAPPING[ PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.LIFE_LOST]) ];
 				
 				switchAdvertiseByNeworkValue( adNetwokValue);
 			}
@@ -252,12 +252,12 @@ public class UIManagerScript : MonoBehaviour {
 		// shop page
 		if( UIManagerScript.currentPage == UIManagerScript.PAGE_STORE)
 		{
-			if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[3])!=0)
+			if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.STORE_MENU])!=0)
 			{
 				
 				javafunctioncall.Display_UnLoadBannerAd();
 				
-				int  adNetwokValue = (int) javafunctioncall.AD_MAPPING[ PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[3]) ];
+				int  adNetwokValue = (int) javafunctioncall.AD_MAPPING[ PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.STORE_MENU]) ];
 				
 
 				switchAdvertiseByNeworkValue( adNetwokValue);
@@ -279,17 +279,17 @@ public class UIManagerScript : MonoBehaviour {
 		 */
 		if( UIManagerScript.currentPage == UIManagerScript.PAGE_STORE && UIManagerScript.previousPage == UIManagerScript.PAGE_UP_GRADE || UIManagerScript.currentPage == UIManagerScript.PAGE_STORE && UIManagerScript.previousPage == UIManagerScript.PAGE_PURCHASE)
 		{
-			if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[5])!=0)
+			if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.FLURRY_FULLSCREEN])!=0)
 			{
 				
 				javafunctioncall.Display_UnLoadBannerAd();
 				
 				
-				int  adNetwokValue = (int) javafunctioncall.AD_MAPPING[ PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[5]) ];
+				int  adNetwokValue = (int) javafunctioncall.AD_MAPPING[ PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.FLURRY_FULLSCREEN]) ];
 				
 				// Only these mapped values reach the loader when returning to the store; any other
 				// value leaves the banner unloaded and loads nothing.
-				if( adNetwokValue == 1 || adNetwokValue == 3 || adNetwokValue == 6 || adNetwokValue == 6 ){
+				if( adNetwokValue == javafunctioncall.AD_TYPE_FULL_ADMOB || adNetwokValue == javafunctioncall.AD_TYPE_FULL_FLURRY || adNetwokValue == javafunctioncall.AD_TYPE_FULL_INMOBI ){
 						switchAdvertiseByNeworkValue(adNetwokValue);
 				}
 			}
@@ -301,12 +301,12 @@ public class UIManagerScript : MonoBehaviour {
 		
 		if( UIManagerScript.currentPage == UIManagerScript.PAGE_PURCHASE && UIManagerScript.previousPage == UIManagerScript.PAGE_STORE || UIManagerScript.currentPage == UIManagerScript.PAGE_UP_GRADE && UIManagerScript.previousPage == UIManagerScript.PAGE_STORE || UIManagerScript.currentPage == UIManagerScript.PAGE_ME && UIManagerScript.previousPage == UIManagerScript.PAGE_MAIN_MENU )
 		{
-			if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[4])!=0)
+			if(PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.OTHER_MENU])!=0)
 			{
 				
 				javafunctioncall.Display_UnLoadBannerAd();
 
-				int  adNetwokValue = (int) javafunctioncall.AD_MAPPING[ PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[4]) ];
+				int  adNetwokValue = (int) javafunctioncall.AD_MAPPING[ PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.OTHER_MENU]) ];
 
 				switchAdvertiseByNeworkValue( adNetwokValue);
 
@@ -348,31 +348,31 @@ public class UIManagerScript : MonoBehaviour {
 		// by then.
 		if(Application.internetReachability == NetworkReachability.NotReachable)
 			return;
-		// Mapped values outside 0 to 7 load nothing.
+		// Mapped values outside the eight ad types load nothing.
 		switch( adNetwokValue ){
-				case  0:
-					javafunctioncall.LoadAdAcordingToNetworkValue(1,AD_FLURRY_FULL_SCREEN);
+				case  javafunctioncall.AD_TYPE_BANNER_ADMOB:
+					javafunctioncall.LoadAdAcordingToNetworkValue(javafunctioncall.AD_CLASS_BANNER,AD_FLURRY_FULL_SCREEN);
 					break;
-				case  1: //admob full screen
-					javafunctioncall.LoadAdAcordingToNetworkValue(0,AD_ADMOB_FULL_SCREEN);
+				case  javafunctioncall.AD_TYPE_FULL_ADMOB:
+					javafunctioncall.LoadAdAcordingToNetworkValue(javafunctioncall.AD_CLASS_FULSCREEN,AD_ADMOB_FULL_SCREEN);
 					break;
-				case  2: //promotion...
-					javafunctioncall.LoadAdAcordingToNetworkValue(0,AD_PROMO_PAGE);
+				case  javafunctioncall.AD_TYPE_FULL_PROMO:
+					javafunctioncall.LoadAdAcordingToNetworkValue(javafunctioncall.AD_CLASS_FULSCREEN,AD_PROMO_PAGE);
 					break;
-				case  3:
-					javafunctioncall.LoadAdAcordingToNetworkValue(0,3);
+				case  javafunctioncall.AD_TYPE_FULL_FLURRY:
+					javafunctioncall.LoadAdAcordingToNetworkValue(javafunctioncall.AD_CLASS_FULSCREEN,javafunctioncall.AD_TYPE_FULL_FLURRY);
 					break;
-				case  4:
-					javafunctioncall.LoadAdAcordingToNetworkValue(2,4);
+				case  javafunctioncall.AD_TYPE_OTHER_ALERT_BOX:
+					javafunctioncall.LoadAdAcordingToNetworkValue(javafunctioncall.AD_CLASS_OTHERS,javafunctioncall.AD_TYPE_OTHER_ALERT_BOX);
 					break;
-				case  5:
-					javafunctioncall.LoadAdAcordingToNetworkValue(1,5);
+				case  javafunctioncall.AD_TYPE_BANNER_INMOBI:
+					javafunctioncall.LoadAdAcordingToNetworkValue(javafunctioncall.AD_CLASS_BANNER,javafunctioncall.AD_TYPE_BANNER_INMOBI);
 					break;
-				case  6:
-					javafunctioncall.LoadAdAcordingToNetworkValue(0,6);
+				case  javafunctioncall.AD_TYPE_FULL_INMOBI:
+					javafunctioncall.LoadAdAcordingToNetworkValue(javafunctioncall.AD_CLASS_FULSCREEN,javafunctioncall.AD_TYPE_FULL_INMOBI);
 					break;
-				case  7:
-					javafunctioncall.LoadAdAcordingToNetworkValue(2,7);
+				case  javafunctioncall.AD_TYPE_OTHERS_CHK_FR_UPDATE:
+					javafunctioncall.LoadAdAcordingToNetworkValue(javafunctioncall.AD_CLASS_OTHERS,javafunctioncall.AD_TYPE_OTHERS_CHK_FR_UPDATE);
 					break;	
 		}
 	}
@@ -396,13 +396,13 @@ public class UIManagerScript : MonoBehaviour {
 	public static void LoadInGameAdd()
 	{
 
-		if( PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[2])!=0)
+		if( PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.IN_GAME])!=0)
 		{
-			Debug.Log("ingame*****************************"+PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[2]));
+			Debug.Log("ingame*****************************"+PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.IN_GAME]));
 			
 			javafunctioncall.Display_UnLoadBannerAd();
 			
-			int  adNetwokValue = (int) javafunctioncall.AD_MAPPING[ PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[2]) ];
+			int  adNetwokValue = (int) javafunctioncall.AD_MAPPING[ PlayerPrefs.GetInt(AdsUpdateURL.adNetworkId[AdsUpdateURL.IN_GAME]) ];
 			switchAdvertiseByNeworkValue( adNetwokValue);
 			javafunctioncall.ChangeToNewPosition(30,Screen.height -75,0,0);
 			

@@ -4,7 +4,7 @@ public class UpgradeManager : MonoBehaviour {
 	
 	public static UpgradeManager upgradeManager = null;
 	
-	private int previous_upgrade = -1;
+	private int previous_upgrade = NONE;
 	
 	/// <summary>
 	/// Levels run from 0 to 4 for a purchase, so a power-up holds at most five levels and at most
@@ -73,9 +73,9 @@ public class UpgradeManager : MonoBehaviour {
 		MagnetUpgradeCnt = PlayerPrefs.GetInt("MagnetLevel");
 		SuperBikeUpgradeCnt = PlayerPrefs.GetInt("SuperBikeLevel");
 		current_upgrade = GLIDER;
-		// Resetting previous_upgrade to -1 forces ActivatePerticular to redraw the highlight even
+		// Resetting previous_upgrade to NONE forces ActivatePerticular to redraw the highlight even
 		// though glider was already selected.
-		previous_upgrade = -1;
+		previous_upgrade = NONE;
 		ActivatePerticular(GLIDER);
 		UpdateAllStaticLabels();
 		UpdateAllUpgrades();
@@ -126,7 +126,7 @@ public class UpgradeManager : MonoBehaviour {
 			totalBalance = totalBalance + coins;
 			PlayerPrefs.SetInt("Coins",totalBalance);
 			// A purchase changes the balance and level, so the highlight and message are redrawn.
-			previous_upgrade = -1;
+			previous_upgrade = NONE;
 		}
 		balanceLabel.text = string.Empty+totalBalance;
 	}
