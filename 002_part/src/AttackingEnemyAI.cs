@@ -64,7 +64,7 @@ public class AttackingEnemyAI : MonoBehaviour
         {
             // A parent PathObject is required. Its activated flag drives the reset in Update.
             nextPointObject = gameObject.transform.parent.GetComponent<PathObject>();
-            localPositionOnStart = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+            localPositionOnStart = gameObject.transform.localPosition;
             state = AttackingEnemyState.Idle;
             gameObject.transform.position = new Vector3(gameObject.transform.position.x, 0.0f, gameObject.transform.position.z);
             collider.enabled = true;

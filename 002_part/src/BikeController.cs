@@ -26,7 +26,7 @@ public class BikeController : MonoBehaviour
         // turn.
         if (tempCounter % 5 == 0)
         {
-            tempBool = tempBool ? false : true;
+            tempBool = !tempBool;
         }
         if (tempBool == true)
         {

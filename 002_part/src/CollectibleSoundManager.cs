@@ -35,13 +35,13 @@ public class CollectibleSoundManager : MonoBehaviour {
 		case SOUND_COIN:
 			audioSource.clip = audioClip[SOUND_COIN];
 			audioSource.Play();
-			currentSound = (int)SOUND_COIN;
+			currentSound = SOUND_COIN;
 			break;
 
 		case SOUND_MAGNET:
 			audioSource.clip = audioClip[SOUND_MAGNET];
 			audioSource.Play();
-			currentSound = (int)SOUND_MAGNET;
+			currentSound = SOUND_MAGNET;
 			break;
 		}
 	}

@@ -31,13 +31,13 @@ public class CollectiblesScript : MonoBehaviour {
 		if (transform.name == COIN1) {
 			// The offset comes from position, so neighbouring coins spin out of step. For example,
 			// z=10 and x=2 gives 14 degrees.
-			transform.Rotate(0, 0 + transform.position.z + transform.position.x * 2, 0);
+			transform.Rotate(0, transform.position.z + transform.position.x * 2, 0);
 			return;
 		}
 		else if(transform.name == COIN){
 			nextPointObject = gameObject.transform.parent.GetComponent<PathObject>();
 			renderer.enabled = true;
-			localPositionOnStart = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+			localPositionOnStart = gameObject.transform.localPosition;
 		}
 		else {
 			// Other collectibles start inactive until something else enables them.
@@ -46,7 +46,7 @@ public class CollectiblesScript : MonoBehaviour {
 		stateReset = true;
 
 		if (transform.name == COIN) {
-			transform.Rotate(0, 0 + transform.position.z + transform.position.x * 2, 0);
+			transform.Rotate(0, transform.position.z + transform.position.x * 2, 0);
 		} else {
 			glowScaleCounter = 0;
 		}
@@ -78,7 +78,7 @@ public class CollectiblesScript : MonoBehaviour {
 		}
 
 		if(glowScaleCounter == 0) {
-			glowTrigger = glowTrigger ? false : true;
+			glowTrigger = !glowTrigger;
 			glowScaleCounter = 10;
 		} else  {
 			glowScaleCounter--;
@@ -147,7 +147,7 @@ public class CollectiblesScript : MonoBehaviour {
 			} else {
 				renderer.enabled = false;
 			}
-			CollectibleSoundManager.collectibleSoundManager.playSound((int)CollectibleSoundManager.SOUND_COIN);
+			CollectibleSoundManager.collectibleSoundManager.playSound(CollectibleSoundManager.SOUND_COIN);
 			break;
 			
 		case MAGNET:
@@ -155,14 +155,14 @@ public class CollectiblesScript : MonoBehaviour {
 			PlayerController.effectTime = Time.time;
 			PlayerController.positionWhenMagnetActivated = PlayerController.playerZ;
 			PlayerController.magnetActivated = true;
-			CollectibleSoundManager.collectibleSoundManager.playSound((int)CollectibleSoundManager.SOUND_MAGNET);
+			CollectibleSoundManager.collectibleSoundManager.playSound(CollectibleSoundManager.SOUND_MAGNET);
 			break;
 			
 		case MEGACOIN:
 			GameScript.currentCoinsCollected += 1000;
 			PlayerController.collectDiamond = true;
 			PlayerController.effectTime = Time.time;
-			CollectibleSoundManager.collectibleSoundManager.playSound((int)CollectibleSoundManager.SOUND_MAGNET);
+			CollectibleSoundManager.collectibleSoundManager.playSound(CollectibleSoundManager.SOUND_MAGNET);
 			break;
 			
 		case DIAMOND:
@@ -171,7 +171,7 @@ public class CollectiblesScript : MonoBehaviour {
 			PlayerController.timeSinceDiamondActivated = Time.time;
 			PlayerController.diamondActivated = true;
 			GameScript.currentDiamondsCollected += 1;
-			CollectibleSoundManager.collectibleSoundManager.playSound((int)CollectibleSoundManager.SOUND_MAGNET);
+			CollectibleSoundManager.collectibleSoundManager.playSound(CollectibleSoundManager.SOUND_MAGNET);
 			break;
 			
 		case SKATES:
@@ -179,7 +179,7 @@ public class CollectiblesScript : MonoBehaviour {
 			PlayerController.skates = true;
 			PlayerController.collectCoin = true;
 			PlayerController.effectTime = Time.time;
-			CollectibleSoundManager.collectibleSoundManager.playSound((int)CollectibleSoundManager.SOUND_MAGNET);
+			CollectibleSoundManager.collectibleSoundManager.playSound(CollectibleSoundManager.SOUND_MAGNET);
 			break;
 			
 		case GLIDER:
@@ -187,7 +187,7 @@ public class CollectiblesScript : MonoBehaviour {
 			PlayerController.collectCoin = true;
 			PlayerController.effectTime = Time.time;
 			PlayerController.glider = true;
-			CollectibleSoundManager.collectibleSoundManager.playSound((int)CollectibleSoundManager.SOUND_MAGNET);
+			CollectibleSoundManager.collectibleSoundManager.playSound(CollectibleSoundManager.SOUND_MAGNET);
 			break;
 		}
 		// Destroy is deferred to the end of the frame, so a collected clone still runs these

@@ -25,7 +25,7 @@ public class CopterController : MonoBehaviour	{
 
 		nextPointObject = gameObject.transform.parent.GetComponent<PathObject>();
 		stateReset = true;
-		localPositionOnStart = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+		localPositionOnStart = gameObject.transform.localPosition;
 	}
 	
 	// Update is called once per frame
@@ -93,7 +93,7 @@ public class CopterController : MonoBehaviour	{
 		} else if(transform.position.y >= copterMinHeight) {
 			// The copter moves down 10 units per frame while at or above 20, so it can stop below
 			// 20. For example, 25 becomes 15.
-			transform.Translate(-Vector3.up * 1 * 10);
+			transform.Translate(-Vector3.up * 10);
 		}
 	}
 	

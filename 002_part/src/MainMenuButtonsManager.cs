@@ -15,7 +15,7 @@ public class MainMenuButtonsManager : MonoBehaviour {
 		tweenRotation = scoreBoard.GetComponent<TweenRotation> ();
 		// Tutorial is on when the saved flag is 1, or when "SetPlayerPrefs" was never written
 		// (GetInt returns 0 for a missing key), so a first launch always starts with the tutorial.
-		GameScript.isTutorialOn = ((PlayerPrefs.GetInt ("Tutorial") == 1) || PlayerPrefs.GetInt ("SetPlayerPrefs") == 0)? true : false;
+		GameScript.isTutorialOn = (PlayerPrefs.GetInt ("Tutorial") == 1) || PlayerPrefs.GetInt ("SetPlayerPrefs") == 0;
 		callEveryFirstTime ();
 		admofi = GameObject.Find ("AdmofiAndroidManager").GetComponent<admofiUIController> ();
 		Debug.Log ("is splashh ads1====="+admofi.issplashAdReadyAd());

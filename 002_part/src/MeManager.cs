@@ -20,7 +20,7 @@ public class MeManager : MonoBehaviour {
 
 	public void callEveryFirstTime () {
 		// Any nonzero saved value counts as unlocked.
-		meenaUnlocked = (PlayerPrefs.GetInt ("MeenaUnlocked") == 0) ? false : true; 
+		meenaUnlocked = PlayerPrefs.GetInt ("MeenaUnlocked") != 0;
 		// A missing "Me" key reads as 0, so Rahul is the default; values other than 0 or 1 match
 		// no case and leave the screen unchanged.
 		currPlayer = PlayerPrefs.GetInt ("Me");

@@ -59,7 +59,7 @@ public class RecommendationEngine : MonoBehaviour
         yield return www;
         if (www.error == null)
         {	
-            string responseString = www.data.ToString();			
+            string responseString = www.data;			
 			// The response must hold at least five '~' separators, because six fields are logged
 			// here and index 4 is opened later. With fewer fields the indexing throws.
 			ResponseData = filterString(responseString, '~');
@@ -82,21 +82,18 @@ public class RecommendationEngine : MonoBehaviour
 					
 					Debug.Log("icon ur: "+iconURL);
 					
-					new_iconURL = iconURL;
 					string[] words = iconURL.Split('~');
 					
 					Debug.Log("words[0]: "+words[0]);
 					new_iconURL=words[0];
 					
-					string new_replaced_iconURL = new_iconURL;
-					string Replace_str = "_p.png";
 					// The image actually loaded is a variant of the icon, for example "a/b.png"
 					// becomes "a/b_p.png". Every ".png" in the string is replaced.
-					new_iconURL = new_replaced_iconURL.Replace(".png",Replace_str);
+					new_iconURL = new_iconURL.Replace(".png","_p.png");
 					index = responseString.IndexOf('~', index+1);
 					
 					Debug.Log("responseString:" + responseString.Length + " start index:" + (index + 1));
-					Debug.Log("" +string.Empty+ new_iconURL.ToString());
+					Debug.Log(new_iconURL);
 			load_AdBg();
 		}
         else

@@ -24,7 +24,7 @@ public class TutorialScript : MonoBehaviour {
 	void Start () {
 		
 		tutorialScript = this;
-		tutorialPos = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z);
+		tutorialPos = transform.localPosition;
 		// Hidden by moving it two screen heights up instead of deactivating it.
 		outOfScreenPos = new Vector3(transform.localPosition.x, transform.localPosition.y+Screen.height*2, transform.localPosition.z);
 		

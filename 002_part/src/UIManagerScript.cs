@@ -93,7 +93,7 @@ public class UIManagerScript : MonoBehaviour {
 		uiManagerScript = this;
 		// identityVec holds this manager's position at start-up and is where the reco page is
 		// placed when it is shown.
-		UIManagerScript.identityVec = new Vector3(this.transform.position.x, this.transform.position.y,this.transform.position.z);
+		UIManagerScript.identityVec = this.transform.position;
 		// Twice the screen size puts the object beyond the visible area, for example (2160, 3840,
 		// 0) on a 1080 by 1920 screen.
 		UIManagerScript.outOfScreenVec = new Vector3(Screen.width * 2 , Screen.height *2 , 0);
