@@ -19,7 +19,7 @@ public class AnimTriggers : MonoBehaviour
     private const string ROAD_BLOCK = "RoadBlock";
     private const string SHOPING_KART = "ShopingKart";
     private const string GATE_03 = "gate_03_2";
-    private const string GATE_04 = "gate_02_collider";
+    private const string GATE_02 = "gate_02_collider";
 
     public const string TUT_RIGHT = "TutorialColliderRight";
     public const string TUT_LEFT = "TutorialColliderLeft";
@@ -34,8 +34,8 @@ public class AnimTriggers : MonoBehaviour
     /// The switch matches this clone name exactly. The bike check below uses Contains with the
     /// plain name, so spawned clones also count as enemies there.
     /// </summary>
-    private const string ATTACKING_ENEMY = "AttackingEnemy(Clone)";
-    private const string ATTACKING_ENEMY1 = "AttackingEnemy";
+    private const string ATTACKING_ENEMY_CLONE = "AttackingEnemy(Clone)";
+    private const string ATTACKING_ENEMY = "AttackingEnemy";
 
     private bool jumpAttack;
 	private bool punchAttack;
@@ -67,7 +67,7 @@ public class AnimTriggers : MonoBehaviour
 
         // On the bike, any hit except an attacking enemy only costs the bike and the run
         // continues. Enemies fall through to the switch, where the bike counts as a punch.
-        if (PlayerController.bikeActivated && col.gameObject.name.Contains(ATTACKING_ENEMY1) == false)
+        if (PlayerController.bikeActivated && col.gameObject.name.Contains(ATTACKING_ENEMY) == false)
         {
             playerController.DestroyBike();
             GameScript.callReplacePathsForPowers = true;
@@ -259,7 +259,7 @@ public class AnimTriggers : MonoBehaviour
                 break;
             case NEWS_VAN:
             case GATE_03:
-            case GATE_04:
+            case GATE_02:
             case ROAD_BLOCK:
             case GARBAGE_BIN:
             case SHOPING_KART:
@@ -320,7 +320,7 @@ public class AnimTriggers : MonoBehaviour
                     {
                         GameScript.gameSpeed = 0.0f;
                         // Gates trip the runner forward; the other obstacles knock it back.
-                        if (col.gameObject.name == GATE_04 || col.gameObject.name == GATE_03)
+                        if (col.gameObject.name == GATE_02 || col.gameObject.name == GATE_03)
                         {
                             PlayerController.fallFront = true;
                         }
@@ -333,8 +333,8 @@ public class AnimTriggers : MonoBehaviour
                 }
 
                 break;
+            case ATTACKING_ENEMY_CLONE:
             case ATTACKING_ENEMY:
-            case ATTACKING_ENEMY1:
                 if (colliderPos < PlayerController.laneCenterX - 5.0f)
                 {
                     ObstacleLane = PlayerController.Lane.Left;

@@ -6,8 +6,8 @@ public class BikeController : MonoBehaviour
     public GameObject effect;
     public GameObject effect1;
     public static BikeController bikeControllerObject;
-    private int tempCounter = 0;
-    private bool tempBool = false;
+    private int frameCounter = 0;
+    private bool showFirstEffect = false;
 
 	// Use this for initialization
 	void Start () 
@@ -21,14 +21,14 @@ public class BikeController : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
     {
-        tempCounter++;
+        frameCounter++;
         // Every 5 frames, the visible effect renderer swaps, so each effect shows for 5 frames in
         // turn.
-        if (tempCounter % 5 == 0)
+        if (frameCounter % 5 == 0)
         {
-            tempBool = !tempBool;
+            showFirstEffect = !showFirstEffect;
         }
-        if (tempBool == true)
+        if (showFirstEffect == true)
         {
             effect.transform.renderer.enabled = true;
             effect1.transform.renderer.enabled = false;

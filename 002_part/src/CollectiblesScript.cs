@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class CollectiblesScript : MonoBehaviour {
 	private const string COIN = "Coin";
-	private const string COIN1 = "Coin(Clone)";
+	private const string COIN_CLONE = "Coin(Clone)";
 	private const string MAGNET = "Magnet";
 	private const string DIAMOND = "Diamond";
 	private const string SKATES = "Skates";
@@ -28,7 +28,7 @@ public class CollectiblesScript : MonoBehaviour {
 	{
 		// A runtime clone only gets its spin offset. It skips the reset bookkeeping and is
 		// destroyed once collected or passed.
-		if (transform.name == COIN1) {
+		if (transform.name == COIN_CLONE) {
 			// The offset comes from position, so neighbouring coins spin out of step. For example,
 			// z=10 and x=2 gives 14 degrees.
 			transform.Rotate(0, transform.position.z + transform.position.x * 2, 0);
@@ -86,7 +86,7 @@ public class CollectiblesScript : MonoBehaviour {
 
 		switch(transform.name) {
 		case COIN:
-		case COIN1:
+		case COIN_CLONE:
 			transform.RotateAround(Vector3.up, 0.1f);
 			// The pull is stronger the closer the coin is to the player. Within 40 units it lerps
 			// 30% per frame, within 60 units 20%, and within 80 units 10%. Coins farther away are
@@ -113,7 +113,7 @@ public class CollectiblesScript : MonoBehaviour {
 		// Once an object is 100 units behind the player, clones are destroyed and other non-path
 		// objects are parked and disabled. Path coins stay in place for their piece's reset.
 		if(PlayerController.playerZ - 100 >= transform.position.z) {
-			if(transform.name == COIN1) {
+			if(transform.name == COIN_CLONE) {
 				DestroyImmediate(gameObject);
 			}
 			else if(transform.name != COIN) {
@@ -131,7 +131,7 @@ public class CollectiblesScript : MonoBehaviour {
 	{
 		switch(transform.name) {
 		case COIN:
-		case COIN1:
+		case COIN_CLONE:
 			PlayerController.collectCoin = true;
 			PlayerController.effectTime = Time.time;
 			// While the bike is active, each coin is worth 4.
@@ -142,7 +142,7 @@ public class CollectiblesScript : MonoBehaviour {
 			}
 			// A clone is freed. A path coin is only hidden, because the piece reset shows it
 			// again.
-			if(transform.name == COIN1) {
+			if(transform.name == COIN_CLONE) {
 				Destroy(gameObject);
 			} else {
 				renderer.enabled = false;

@@ -51,10 +51,10 @@ public class RecommendationEngine : MonoBehaviour
 	
 	const string URL_PROMOTION = "http://adconfig.example/ads/getPromotion.php?g_id=5&p_id=4&last_ad=";
 	public void fetchAd(){
-		StartCoroutine(WaitForRequest_leadreboard(new WWW(URL_PROMOTION + lastAd)));
+		StartCoroutine(WaitForRequest_Promotion(new WWW(URL_PROMOTION + lastAd)));
 	}
 	
-	IEnumerator WaitForRequest_leadreboard(WWW www)
+	IEnumerator WaitForRequest_Promotion(WWW www)
     {	
         yield return www;
         if (www.error == null)
@@ -148,27 +148,27 @@ public class RecommendationEngine : MonoBehaviour
 	/// </summary>
 	public static string[] filterString(string s, char filter)
 	{
-		int num = 0;
-		char[] array = s.ToCharArray();
-		for (int i = 0; i < array.Length; i++)
+		int separatorCount = 0;
+		char[] chars = s.ToCharArray();
+		for (int i = 0; i < chars.Length; i++)
 		{
-			if (array[i] == filter)
+			if (chars[i] == filter)
 			{
-				num++;
+				separatorCount++;
 			}
 		}
-		string[] array2 = new string[num + 1];
+		string[] pieces = new string[separatorCount + 1];
 		s = s.Trim();
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < separatorCount; i++)
 		{
-			int num2 = s.IndexOf(filter, 0);
-			if (num2 != -1)
+			int separatorIndex = s.IndexOf(filter, 0);
+			if (separatorIndex != -1)
 			{
-				array2[i] = s.Substring(0, num2).Trim();
-				s = s.Substring(num2 + 1);
+				pieces[i] = s.Substring(0, separatorIndex).Trim();
+				s = s.Substring(separatorIndex + 1);
 			}
 		}
-		array2[num] = s;
-		return array2;
+		pieces[separatorCount] = s;
+		return pieces;
 	}
 }
